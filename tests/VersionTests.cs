@@ -1,3 +1,4 @@
+using Adjunct.Framework.Releases;
 using Xunit;
 
 namespace Adjunct.Framework.Tests;
@@ -23,5 +24,20 @@ public class VersionTests
     public void SemanticVersion_RefusesInvalidString(string value)
     {
         Assert.Throws<Exception>(() => new SemanticVersion(value));
+    }
+
+    [Fact]
+    public void ReleaseNotes_FindsEachNoteByItsFullVersion()
+    {
+        var path = TestFiles.Write("ReleaseNotes.txt", "Changes\n1.0.0\n- first\n1.1-beta\n- second\n1.1-beta~2\n- third\n1.2.3.4\n- fourth\n");
+
+        var notes = ReleaseNotes.Load(path);
+
+        Assert.Equal(4, notes.Count);
+        Assert.Equal("\n- first\n", notes["1.0.0"].Text);
+        Assert.Equal("\n- second\n", notes["1.1-beta"].Text);
+        Assert.Equal("\n- third\n", notes["1.1-beta~2"].Text);
+        Assert.Equal("- fourth", notes["1.2.3.4"].Text);
+        Assert.Null(notes["1.1"]);
     }
 }

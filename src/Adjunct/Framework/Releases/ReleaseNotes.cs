@@ -16,10 +16,11 @@ namespace Adjunct.Framework.Releases
 	public class ReleaseNotes
 	{
 		/// <summary>
-		/// Same pattern as SemanticVersion.Pattern, but unanchored, so every version-like string
-		/// anywhere in the file starts a new note.
+		/// Matches the same versions as SemanticVersion.Pattern, but unanchored, so every
+		/// version-like string anywhere in the file starts a new note. One optional group holds
+		/// either the fourth number or the prerelease part, so a version is taken whole.
 		/// </summary>
-		private static readonly Regex Pattern = new Regex(@"\d+(\.\d+){1,2}((\.\d+)?|(-[0-9a-zA-Z-]+(~\d+)?)?)");
+		private static readonly Regex Pattern = new Regex(@"\d+(\.\d+){1,2}(\.\d+|-[0-9a-zA-Z-]+(~\d+)?)?");
 
 		readonly List<ReleaseNote> _releaseNotes = new List<ReleaseNote>();
 
