@@ -1,4 +1,5 @@
 using System.Xml.Linq;
+using System.Xml.Serialization;
 using Adjunct.Framework.Nuspec;
 using Xunit;
 
@@ -94,5 +95,19 @@ public class NuspecManifestTests
         Assert.Equal(new[] { "Zed", "Alpha" }, manifest.Metadata.Dependencies.Select(d => d.Id));
         Assert.Equal("lib", manifest.Includes[0].Target);
         Assert.Equal("Changed", clone.Metadata.Dependencies[0].Id);
+    }
+
+    [Fact]
+    public void XmlSerializer_RoundTripsManifest()
+    {
+        var serializer = new XmlSerializer(typeof(NuspecManifest), new XmlRootAttribute("package"));
+        var writer = new StringWriter();
+
+        serializer.Serialize(writer, NewManifest());
+        var manifest = (NuspecManifest) serializer.Deserialize(new StringReader(writer.ToString()));
+
+        Assert.Equal("App", manifest.Metadata.Id);
+        Assert.Equal(new[] { "Alpha", "Zed 1.0" }, manifest.Metadata.Dependencies.Select(d => (d.Id + " " + d.Version).Trim()));
+        Assert.Equal(new[] { @"bin\a.dll", @"bin\b.dll" }, manifest.Includes.Select(i => i.Source));
     }
 }

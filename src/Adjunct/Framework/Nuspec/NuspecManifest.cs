@@ -11,6 +11,10 @@ namespace Adjunct.Framework.Nuspec
         private NuspecIncludes _includes;
         private NuspecMetadata _metadata;
 
+        public NuspecManifest() : this(null, null)
+        {
+        }
+
         public NuspecManifest(
             NuspecMetadata metadata = null,
             NuspecIncludes includes = null)
