@@ -22,7 +22,8 @@ public class DependencyInspectorTests
     {
         var terminator = DependencyInspector.BuildGraph(new[]
         {
-            Manifest("App.Tests", "App", "NUnit"), Manifest("App", "Core"), Manifest("Core", "Log"), Manifest("Log")
+            Manifest("App.Tests", "App", "NUnit"), Manifest("App", "Core"), Manifest("Core", "Log"), Manifest("Log"),
+            Manifest("Runner", "App.Tests")
         });
 
         Assert.True(terminator.FindUsageOf("Core").HasDirectDependencyOn("Log"));
@@ -33,7 +34,8 @@ public class DependencyInspectorTests
 
         Assert.Null(terminator.FindUsageOf("App.Tests"));
         Assert.True(terminator.FindUsageOf("App").HasDirectDependencyOn("NUnit"));
-        Assert.Equal(new[] { DependencyNode.TerminatorId, "Log", "NUnit", "Core", "App" },
+        Assert.True(terminator.FindUsageOf("Runner").HasDirectDependencyOn("App"));
+        Assert.Equal(new[] { DependencyNode.TerminatorId, "Log", "NUnit", "Core", "App", "Runner" },
             DependencyInspector.Walk(terminator).Select(n => n.Id));
     }
 

@@ -95,6 +95,7 @@ public class NuspecManifestTests
         Assert.Equal(new[] { "Zed", "Alpha" }, manifest.Metadata.Dependencies.Select(d => d.Id));
         Assert.Equal("lib", manifest.Includes[0].Target);
         Assert.Equal("Changed", clone.Metadata.Dependencies[0].Id);
+        Assert.Empty(new NuspecManifest().Clone().Includes);
     }
 
     [Fact]

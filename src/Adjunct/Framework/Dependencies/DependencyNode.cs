@@ -172,10 +172,10 @@ namespace Adjunct.Framework.Dependencies
             // move usages to depend on target node
             foreach (var @using in UsedBy)
             {
-                // The edge to this node goes first, so AddDependency does not find it and skip
-                // adding the new edge to the target.
-                @using.RemoveDependencyInternal(this);
+                // The edge to the target is added before the edge to this node goes, so a user
+                // whose only dependency is this node still reaches the terminator meanwhile.
                 @using.AddDependency(target.Id);
+                @using.RemoveDependencyInternal(this);
             }
             _usedBy.Clear();
 

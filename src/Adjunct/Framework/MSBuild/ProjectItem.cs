@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Text;
 using System.Xml.Linq;
 using Adjunct.Framework.Nuspec;
@@ -22,16 +23,15 @@ namespace Adjunct.Framework.MSBuild
         {
             var stringBuilder = new StringBuilder();
             stringBuilder.AppendFormat("<{0}", Action);
-            // The values are inserted unescaped, so file names containing quotes or angle brackets
-            // make invalid XML.
-            stringBuilder.AppendFormat(" Include=\"{0}\"", File);
+            // The values are escaped, so file names containing quotes or angle brackets stay valid XML.
+            stringBuilder.AppendFormat(" Include=\"{0}\"", SecurityElement.Escape(File));
             if (string.IsNullOrWhiteSpace(Link))
             {
                 stringBuilder.Append(" />");
             }
             else
             {
-                stringBuilder.AppendFormat("><Link>{0}</Link></{1}>", Link, Action);
+                stringBuilder.AppendFormat("><Link>{0}</Link></{1}>", SecurityElement.Escape(Link), Action);
             }
             return stringBuilder.ToString();
         }

@@ -39,9 +39,8 @@ namespace Adjunct.Framework.Nuspec
 
         public NuspecManifest Clone()
         {
-            // Reads the backing fields directly, so cloning a manifest whose parts were never
-            // touched hits a null.
-            return new NuspecManifest(_metadata.Clone(), _includes.Clone());
+            // Goes through the properties, so parts that were never touched are cloned empty.
+            return new NuspecManifest(Metadata.Clone(), Includes.Clone());
         }
 
         public void Save(string path, bool includeFiles = true)
