@@ -1,8 +1,6 @@
 using System.IO;
 using System.Linq;
 
-using Enumerable = System.Linq.Enumerable;
-
 namespace Adjunct.Framework.NuGet
 {
 	public static class PackageDirectory
@@ -15,9 +13,11 @@ namespace Adjunct.Framework.NuGet
 		public static SemanticVersion GetMaxInstalledVersion(string packagesDir, string packageName)
 		{
 			var versionStartIndex = packageName.Length + 1;
-			return Enumerable.Max(Enumerable.Select(Enumerable.Select(Enumerable.Select(Directory.GetDirectories(packagesDir,
-				string.Format("{0}.*", packageName)), Path.GetFileName), s => s.Substring(versionStartIndex)),
-					s => new SemanticVersion(s)), v => v);
+			return Directory.GetDirectories(packagesDir, string.Format("{0}.*", packageName))
+				.Select(Path.GetFileName)
+				.Select(s => s.Substring(versionStartIndex))
+				.Select(s => new SemanticVersion(s))
+				.Max();
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using Enumerable = System.Linq.Enumerable;
 
 using Adjunct.Framework.Nuspec;
 

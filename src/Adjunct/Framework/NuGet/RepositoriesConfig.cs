@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using Enumerable = System.Linq.Enumerable;
 
 namespace Adjunct.Framework.NuGet
 {
@@ -22,7 +21,7 @@ namespace Adjunct.Framework.NuGet
 		public void Save(string path)
 		{
 			// Paths are sorted so the saved file is stable.
-			var repositories = Enumerable.Select(Enumerable.OrderBy(_paths, p => p), p => new XElement("repository", new XAttribute("path", p)));
+			var repositories = _paths.OrderBy(p => p).Select(p => new XElement("repository", new XAttribute("path", p)));
 			var document = new XDocument(new XElement("repositories", repositories));
 			document.Save(path);
 		}

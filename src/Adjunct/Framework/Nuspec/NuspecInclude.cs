@@ -1,8 +1,6 @@
 using System.Linq;
 using System.Xml.Linq;
 
-using Enumerable = System.Linq.Enumerable;
-
 namespace Adjunct.Framework.Nuspec
 {
 	public class NuspecInclude

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
-using Enumerable = System.Linq.Enumerable;
-
 namespace Adjunct.Framework.Nuspec
 {
 	public class NuspecIncludes : List<NuspecInclude>

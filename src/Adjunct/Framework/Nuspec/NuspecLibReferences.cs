@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using Enumerable = System.Linq.Enumerable;
-
 namespace Adjunct.Framework.Nuspec
 {
 	using System.Xml.Linq;

@@ -3,8 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-using Enumerable = System.Linq.Enumerable;
-
 namespace Adjunct.Framework.Releases
 {
 	public class ReleaseNote
@@ -28,7 +26,7 @@ namespace Adjunct.Framework.Releases
 		/// <summary>
 		/// Returns the first note whose version string matches exactly, or null.
 		/// </summary>
-		public ReleaseNote this[string version] { get { return Enumerable.FirstOrDefault(_releaseNotes, n => n.Version == version); } }
+		public ReleaseNote this[string version] { get { return _releaseNotes.FirstOrDefault(n => n.Version == version); } }
 
 		public void Add(ReleaseNote note)
 		{
