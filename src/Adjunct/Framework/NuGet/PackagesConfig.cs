@@ -39,13 +39,7 @@ namespace Adjunct.Framework.NuGet
 		public static PackagesConfig Load(string path)
 		{
 			return new PackagesConfig(XElement.Load(path).Elements("package")
-				.Select(package => new
-					{
-						package,
-						id = package.AttributeValue("id")
-					})
-				.Select(a => new { a.package, a.id, version = a.package.AttributeValue("version", null) })
-				.Select(a => new NuspecDependency(a.id, a.version)));
+				.Select(package => new NuspecDependency(package.AttributeValue("id"), package.AttributeValue("version", null))));
 		}
 	}
 }
