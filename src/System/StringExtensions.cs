@@ -30,7 +30,7 @@ namespace System
         }
         public static string SafeTrim(this string source)
         {
-            return source != null ? source.Trim() : (string)null;
+            return source != null ? source.Trim() : null;
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace Adjunct.Framework.NuGet
                 var rpath = Settings.Element("repositoryPath");
                 // A missing repositoryPath reads as an empty string rather than null.
                 return rpath != null
-                           ? (string) rpath.Value
+                           ? rpath.Value
                            : string.Empty;
             }
             set
