@@ -28,16 +28,16 @@ namespace Adjunct.Framework.NuGet
 
 		public static RepositoriesConfig Load(string path)
 		{
-			var packagesConfig = new RepositoriesConfig();
+			var repositoriesConfig = new RepositoriesConfig();
 			// A missing file gives an empty config rather than an error.
 			if (File.Exists(path))
 			{
 				var document = XDocument.Load(path);
 				foreach(var repository in document.Root.Elements("repository"))
-					packagesConfig.Add(repository.AttributeValue("path"));
+					repositoriesConfig.Add(repository.AttributeValue("path"));
 			}
 
-			return packagesConfig;
+			return repositoriesConfig;
 		}
 	}
 }
