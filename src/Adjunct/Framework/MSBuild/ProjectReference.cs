@@ -31,8 +31,7 @@ namespace Adjunct.Framework.MSBuild
                 loadThis = new ProjectReference();
             }
 
-            var value = element.AttributeValue(XNames.IncludeAttribute);
-            loadThis.FullAssembly = value;
+            loadThis.FullAssembly = element.AttributeValue(XNames.IncludeAttribute);
 
             return loadThis;
         }

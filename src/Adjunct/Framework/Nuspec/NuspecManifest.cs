@@ -67,8 +67,7 @@ namespace Adjunct.Framework.Nuspec
 
         void IXmlSerializable.ReadXml(XmlReader reader)
         {
-            XElement element = XElement.Load(reader);
-            Load(element, this);
+            Load(XElement.Load(reader), this);
         }
 
         void IXmlSerializable.WriteXml(XmlWriter writer)
